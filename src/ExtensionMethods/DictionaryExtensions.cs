@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+namespace ExtensionMethods
+{
+    public static class DictionaryExtensions
+    {
+        /// <summary>
+        /// Adds only keys that are missing. Existing values in source are kept, never overwritten,
+        /// and a null collection throws.
+        /// </summary>
+        public static void AddRange<T, S>(this Dictionary<T, S> source, Dictionary<T, S> collection)
+        {
+            if(collection == null)
+            {
+                throw new ArgumentNullException("Collection is null");
+            }
+
+            foreach(var item in collection)
+            {
+				if (!source.ContainsKey(item.Key))
+				{
+                	source.Add(item.Key, item.Value);
+				}
+            }
+        }
+    }
+}

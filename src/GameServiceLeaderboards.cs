@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class GameServiceLeaderboards : MenuButtonSWRVE
+{
+	
+	public enum LeaderboardsType
+	{
+		SPEED,
+		SCORE
+	}
+	
+	public LeaderboardsType type = LeaderboardsType.SCORE; 
+	
+	
+	public override void OnTouch()
+	{
+		pure_payload = PayloadsAssembler.From_Params(PayloadsType.CURRENT_LEVEL);
+		
+		Debug.Log("Show Leaderboard");
+		
+		// SCORE is sent with the event name "leaderboards.speed" and SPEED with
+		// "leaderboards.score". SCORE only authenticates and never opens a board.
+		if(type == LeaderboardsType.SCORE)
+		{
+			SWRVE_NamedEvent = "leaderboards.speed";
+			
+			if(!SingletonBehaviour<GameServiceMgr>.instance.authenticating)
+				SingletonBehaviour<GameServiceMgr>.instance.Authenticate();
+			
+		}
+		else if(type == LeaderboardsType.SPEED)
+		{
+			SWRVE_NamedEvent = "leaderboards.score";
+			
+			// The speed board opens only when already signed in. Otherwise sign-in starts, and the
+			// user must tap again.
+			if(PlayGameServices.isSignedIn())
+				PlayGameServices.showLeaderboard(PluginsConfiguration.gpgLeaderboards[LeaderboardsType.SPEED], GPGLeaderboardTimeScope.AllTime);
+			else
+			{
+				if(!SingletonBehaviour<GameServiceMgr>.instance.authenticating)
+					SingletonBehaviour<GameServiceMgr>.instance.Authenticate();
+			}
+				
+		}
+		
+		base.OnTouch();
+	}
+	
+}

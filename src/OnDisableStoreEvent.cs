@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour.
+/// </summary>
+public class OnDisableStoreEvent : MonoBehaviour {
+	void Start () {
+	}
+
+	void Update () {
+	}
+}

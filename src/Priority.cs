@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Priority : MonoBehaviour {
+
+
+
+	// Use this for initialization
+	void Start () {
+        this.GetComponent<Renderer>().material.renderQueue = 4001;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
