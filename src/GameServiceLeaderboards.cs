@@ -18,11 +18,10 @@ public class GameServiceLeaderboards : MenuButtonSWRVE
 		
 		Debug.Log("Show Leaderboard");
 		
-		// SCORE is sent with the event name "leaderboards.speed" and SPEED with
-		// "leaderboards.score". SCORE only authenticates and never opens a board.
+		// Each type sends its own event name. SCORE only authenticates and never opens a board.
 		if(type == LeaderboardsType.SCORE)
 		{
-			SWRVE_NamedEvent = "leaderboards.speed";
+			SWRVE_NamedEvent = "leaderboards.score";
 			
 			if(!SingletonBehaviour<GameServiceMgr>.instance.authenticating)
 				SingletonBehaviour<GameServiceMgr>.instance.Authenticate();
@@ -30,7 +29,7 @@ public class GameServiceLeaderboards : MenuButtonSWRVE
 		}
 		else if(type == LeaderboardsType.SPEED)
 		{
-			SWRVE_NamedEvent = "leaderboards.score";
+			SWRVE_NamedEvent = "leaderboards.speed";
 			
 			// The speed board opens only when already signed in. Otherwise sign-in starts, and the
 			// user must tap again.

@@ -43,6 +43,11 @@ public class GameServiceMgr : SingletonBehaviour<GameServiceMgr> {
 		PlayGameServices.init(clientId, true, true, true);
 	}
 	
+	void Start()
+	{
+		AuthenticateOnStart();
+	}
+
 	public void AuthenticateOnStart()
 	{
 		// Skipped when an earlier sign-in failed, until a sign-in the user started succeeds again.

@@ -15,13 +15,12 @@ public class PartParametrs : MonoBehaviour
     {
         get
         {
-            // The first read assigns the next counter value but returns -1; reads after that
-            // return the assigned id.
+            // The first read assigns the next counter value; reads after that return the same id.
             if (!setUp)
             {
                 _id = inicializedCount++;
                 setUp = true;
-                return -1;
+                return _id;
             }
             else
                 return _id;

@@ -64,12 +64,9 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
             get { return (int)_Score; }
         }
 
-        /// <summary>
-        /// The value argument is ignored and _Score is left unchanged; only the score display is
-        /// refreshed.
-        /// </summary>
         static public void AddVelocityScore(float value)
         {
+            _Score += value;
             SingletonBehaviour<_Menu_LeveL_EventDispatcher>.instance.UpdateScore();
         }
 
@@ -698,7 +695,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
 
         carMovement.speed = Speed;
 
-        // Speed / 50 is passed, but the score is not increased by it.
+        // The score grows by Speed / 50 every frame.
         Score.AddVelocityScore(Speed/50);
 
         velocityAllert();
@@ -828,7 +825,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
         {
             phistTLL = true;
         }
-        PlayerPrefs.SetInt("firstLL" + LevelsManager.currentEndlessLevelId, 0);
+        PlayerPrefs.SetInt("first time level played" + LevelsManager.currentEndlessLevelId, 0);
         float time = 0;
         if (phistTLL)
         {

@@ -37,9 +37,9 @@ public class ThiefTruckMovement : MonoBehaviour
 	{
 		get 
 		{ 
-			// A stopped truck reports a ratio of 0 here, so a zero truck speed is never divided
-			// into anything; the player's z velocity is still the divisor.
-			if (_rigidbody.velocity.z == 0)
+			// A stopped player reports a ratio of 0, so the player's z velocity is never a zero
+			// divisor.
+			if (SingletonBehaviour<PlayerManager>.instance.carMovement.GetComponent<Rigidbody>().velocity.z == 0)
 				return 0;
 			else
 				return Mathf.Abs(_rigidbody.velocity.z / SingletonBehaviour<PlayerManager>.instance.carMovement.GetComponent<Rigidbody>().velocity.z);

@@ -23,7 +23,7 @@ public class submitRatings : MenuButtonSWRVE
         urlForGame = "https://play.google.com/store/apps/details?id=com.belbetro.freeriders";
         if (isHideBtn)
         {
-            Application.LoadLevel(FenveRia.LevelsManager.MainMenuName);
+            Application.LoadLevel(LevelsManager.MainMenuName);
         }
         else
         {

@@ -33,17 +33,17 @@ namespace Shop
 				{
 					"c1_gold_safe",
 					new ShopEntry(10, "Gold Safe",
-						new Dictionary<string, int> {{"gold", 5000}, {"keys", 10}}, null)
+						new Dictionary<string, int> {{"gold", 5000}, {"health", 10}}, null)
 				},
 				{
 					"c1_gold_trailer",
 					new ShopEntry(20, "Gold Trailer",
-						new Dictionary<string, int> {{"gold",10000}, {"keys", 30}, {"mystery", 1}}, null)
+						new Dictionary<string, int> {{"gold",10000}, {"health", 30}, {"mystery", 1}}, null)
 				},
 				{
 					"c1_gold_vault",
 					new ShopEntry(48, "Gold Vault",
-						new Dictionary<string, int> {{"gold", 5000}, {"keys", 100}, {"mystery", 1}}, null)
+						new Dictionary<string, int> {{"gold", 5000}, {"health", 100}, {"mystery", 1}}, null)
 				}
 			};
 

@@ -1,0 +1,5 @@
+public enum ChestType
+{
+	damage_crane,
+	drum
+}

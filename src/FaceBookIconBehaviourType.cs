@@ -1,0 +1,7 @@
+public enum FaceBookIconBehaviourType
+{
+	HIDE,
+	FACEBOOK_ICON,
+	LOADING,
+	CRASH
+}

@@ -1,0 +1,8 @@
+namespace FenveRia
+{
+	public enum RewardType
+	{
+		CASH,
+		HP
+	}
+}

@@ -1,0 +1,5 @@
+public enum GenerationMode
+{
+	Traffic,
+	Nothing
+}

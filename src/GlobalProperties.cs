@@ -1,0 +1,4 @@
+public class GlobalProperties : SingletonBehaviour<GlobalProperties>
+{
+	public string AppVersion = "1.0";
+}

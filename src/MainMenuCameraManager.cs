@@ -1,0 +1,4 @@
+public class MainMenuCameraManager : SingletonBehaviour<MainMenuCameraManager>
+{
+	public int current_MenuCamera_id;
+}

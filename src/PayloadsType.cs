@@ -1,0 +1,4 @@
+public enum PayloadsType
+{
+	CURRENT_LEVEL
+}

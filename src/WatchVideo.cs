@@ -1,0 +1,7 @@
+using System;
+
+public class WatchVideo
+{
+	// When set ahead of now, a video is still pending.
+	public static DateTime dataTime;
+}
