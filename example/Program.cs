@@ -23,24 +23,20 @@ class Program
 		World.Touch(scene.boost);
 		World.Run(3);
 
-		// Two boxes hit the car; a health pack repairs it; two more wreck it.
+		// Two boxes hit the car; a health pack repairs it; more boxes wreck it.
 		Hit(scene.chests[0]);
 		World.Run(1);
 		Hit(scene.chests[1]);
 		World.Run(1);
 		World.Touch(scene.health);
 		World.Run(1);
-		Hit(scene.chests[0]);
-		Hit(scene.chests[1]);
-		Hit(scene.chests[2]);
+		Hit(scene.chests.ToArray());
 		World.Run(2);
 
 		// The end-game menu offers a repair with the last pack; the run goes on in a new car.
 		World.Touch(scene.repair);
 		World.Run(3);
-		Hit(scene.chests[0]);
-		Hit(scene.chests[1]);
-		Hit(scene.chests[2]);
+		Hit(scene.chests.ToArray());
 		World.Run(2);
 
 		// No packs are left: the player leaves the run.
@@ -51,9 +47,10 @@ class Program
 			+ ", score " + GameSettings.score + ", speed record " + GameSettings.speedRecord.ToString("F1") + ", health packs " + GameSettings.health);
 	}
 
-	// The engine's collision: the car runs into a chest.
-	static void Hit(ChestBehaviour chest)
+	// The engine's collisions: the car runs into chests.
+	static void Hit(params ChestBehaviour[] chests)
 	{
-		World.SendMessage(SingletonBehaviour<PlayerManager>.instance.player, "OnCollisionEnter", new Collision(chest.gameObject));
+		foreach (ChestBehaviour chest in chests)
+			World.SendMessage(SingletonBehaviour<PlayerManager>.instance.player, "OnCollisionEnter", new Collision(chest.gameObject));
 	}
 }
