@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static class GameSettings
 {
-	public static int Cash { get { return PlayerPrefs.GetInt("Cash"); } set { PlayerPrefs.SetInt("Cash", value); } }
+	public static int Cash { get { return PlayerPrefs.GetInt("cash"); } set { PlayerPrefs.SetInt("cash", value); } }
 	public static int health { get { return PlayerPrefs.GetInt("health"); } set { PlayerPrefs.SetInt("health", value); } }
 	public static int totalGames { get { return PlayerPrefs.GetInt("totalGames"); } set { PlayerPrefs.SetInt("totalGames", value); } }
 	public static float speedRecord { get { return PlayerPrefs.GetFloat("speedRecord"); } set { PlayerPrefs.SetFloat("speedRecord", value); } }
