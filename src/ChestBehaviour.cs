@@ -10,14 +10,17 @@ public class ChestBehaviour : MonoBehaviour
 	/** a crane's load hangs this high over its node */
 	public float craneHeight = 3;
 
+	// Placed on its node, it travels with the road part.
 	public void SetUpCrain(Transform node)
 	{
-		transform.position = node.position + Vector3.up * craneHeight;
+		transform.parent = node;
+		transform.localPosition = Vector3.up * craneHeight;
 	}
 
 	public void SetUpDrum(Transform node)
 	{
-		transform.position = node.position;
+		transform.parent = node;
+		transform.localPosition = Vector3.zero;
 	}
 
 	// Back to the pool.

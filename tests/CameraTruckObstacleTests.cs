@@ -244,6 +244,8 @@ public class ObstacleTests : GameTest
 		World.Run(10); // the player passes all three parts
 		Assert.True(crane.gameObject.activeSelf);
 		Assert.Equal(new Vector3(-1.25f, 3, 540), crane.transform.position);
+		// a kept chest travels with its road part
+		Assert.Equal(GameObject.Find("Road0").transform.position.z + 80, scene.chests[1].transform.position.z);
 	}
 
 	[Fact]
