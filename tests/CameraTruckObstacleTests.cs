@@ -129,6 +129,34 @@ public class EffectTests : GameTest
 		World.Frame();
 		Assert.Equal(new Vector3(0, 2.2f, 120), attach.wind.position);
 	}
+
+	[Fact]
+	public void CarCentreWheelsAndNitroSpring()
+	{
+		GameObject car = new GameObject("Car");
+		car.SetActive(false);
+		car.transform.rotation = Quaternion.Euler(0, 90, 0);
+		CarCenterOfMass centre = car.AddComponent<CarCenterOfMass>();
+		centre.points = new[] { new GameObject("A").transform, new GameObject("B").transform };
+		centre.points[1].position = new Vector3(0, 0, 2);
+		centre.centerOffset = 1;
+		car.AddComponent<Parametrs>();
+		GameObject wheel = new GameObject("Wheel");
+		wheel.transform.parent = car.transform;
+		wheel.AddComponent<WheelPhysics>();
+		GameObject nitro = new GameObject("Nitro");
+		nitro.transform.position = new Vector3(0, 0, -10);
+		nitro.AddComponent<Rigidbody>();
+		nitro.AddComponent<spring>().atach = car;
+		car.SetActive(true);
+		car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 10);
+		World.Frame(0.02f);
+		// local space of a car turned right: the world point (1, 0, 1) lies 1 ahead and 1 to the left
+		Assert.True(new Vector3(-1, 0, 1) == car.GetComponent<Rigidbody>().centerOfMass);
+		Assert.NotEqual(0f, wheel.transform.localRotation.x);
+		World.Run(0.5f);
+		Assert.True(nitro.GetComponent<Rigidbody>().velocity.z > 0);
+	}
 }
 
 public class TruckTests : GameTest
