@@ -223,6 +223,10 @@ public class TruckTests : GameTest
 		Assert.Equal(0.99f, Chase(truck, 0, 1.4f), 4);
 		Time.timeScale = 0.5f;
 		Assert.Equal(1f, Chase(truck, 25, 1));
+		// a stopped player gives a ratio of 0, not a division by zero
+		PlayerManager.instance.player.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		truck.GetComponent<Rigidbody>().velocity = Vector3.forward * 30;
+		Assert.Equal(0f, truck.SpeedRatio);
 	}
 
 	[Fact]

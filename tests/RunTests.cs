@@ -219,6 +219,9 @@ public class RunTests : GameTest
 		Assert.True(GameSettings.speedRecord > 25);
 		Assert.True(GameSettings.summary);
 		Assert.True(LevelsManager.IsInMainMenu);
+		// the first play of the level is noted once, with its time
+		Assert.Equal(0, PlayerPrefs.GetInt("first time level played0", 1));
+		Assert.InRange(PlayerPrefs.GetFloat("fristTLL0"), 1, 1.1f);
 	}
 
 	[Fact]
