@@ -4,16 +4,13 @@ namespace UnityEngine
 {
 	public enum RigidbodyConstraints
 	{
-		None = 0,
-		FreezeAll = 126
+		None = 0
 	}
 
 	public enum ForceMode
 	{
 		Force,
-		Acceleration,
-		Impulse,
-		VelocityChange
+		Acceleration
 	}
 
 	public class Rigidbody : Component
@@ -22,7 +19,6 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public Vector3 centerOfMass;
 		public RigidbodyConstraints constraints;
-		public float mass = 1;
 
 		Vector3? movePosition;
 		Quaternion? moveRotation;
@@ -50,15 +46,10 @@ namespace UnityEngine
 			moveRotation = rot;
 		}
 
+		/// <summary>A body of mass 1: force and acceleration change the velocity alike.</summary>
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				case ForceMode.VelocityChange: velocity += force; break;
-			}
+			velocity += force * Time.fixedDeltaTime;
 		}
 
 		/// <summary>As AddForce: no torque is simulated.</summary>
@@ -91,7 +82,6 @@ namespace UnityEngine
 			angularVelocity = r.angularVelocity;
 			centerOfMass = r.centerOfMass;
 			constraints = r.constraints;
-			mass = r.mass;
 		}
 	}
 }
