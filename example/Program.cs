@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 // The host's part: Unity is not here, so this program loads the gameplay scene, runs the engine
@@ -24,19 +25,21 @@ class Program
 		World.Run(3);
 
 		// Two boxes hit the car; a health pack repairs it; more boxes wreck it.
-		Hit(scene.chests[0]);
+		Hit(1);
 		World.Run(1);
-		Hit(scene.chests[1]);
+		Hit(1);
 		World.Run(1);
 		World.Touch(scene.health);
 		World.Run(1);
-		Hit(scene.chests.ToArray());
+		Hit(4);
 		World.Run(2);
 
 		// The end-game menu offers a repair with the last pack; the run goes on in a new car.
 		World.Touch(scene.repair);
 		World.Run(3);
-		Hit(scene.chests.ToArray());
+		Hit(4);
+		World.Run(1);
+		Hit(4);
 		World.Run(2);
 
 		// No packs are left: the player leaves the run.
@@ -47,10 +50,10 @@ class Program
 			+ ", score " + GameSettings.score + ", speed record " + GameSettings.speedRecord.ToString("F1") + ", health packs " + GameSettings.health);
 	}
 
-	// The engine's collisions: the car runs into chests.
-	static void Hit(params ChestBehaviour[] chests)
+	// The engine's collisions: the car runs into chests on the road.
+	static void Hit(int count)
 	{
-		foreach (ChestBehaviour chest in chests)
+		foreach (ChestBehaviour chest in ChestManager.instance.chests.Where(c => c.gameObject.activeSelf).Take(count).ToArray())
 			World.SendMessage(SingletonBehaviour<PlayerManager>.instance.player, "OnCollisionEnter", new Collision(chest.gameObject));
 	}
 }

@@ -14,10 +14,9 @@ public class CameraChangerAndHide : MenuButton
 	{
 	}
 
-	/// <summary>
-	/// The empty override means touching this button does nothing here.
-	/// </summary>
 	public override void OnTouch()
 	{
+		MainMenuControler.instance.ChangeMenuCamera(CameraIndex, false);
+		toHide.gameObject.SetActive(false);
 	}
 }

@@ -63,6 +63,8 @@ public class CarMovement : MonoBehaviour
 				EndTurbo();
 		}
 		turbo = Mathf.Lerp(turbo, turboLocked ? 1 : 0, 5 * Time.fixedDeltaTime);
+		if (!turboLocked && turbo < 0.001f)
+			turbo = 0;
 
 		if (dead)
 			return;

@@ -23,9 +23,12 @@ public class ChestBehaviour : MonoBehaviour
 		transform.localPosition = Vector3.zero;
 	}
 
-	// Back to the pool.
+	// Off the road for good: the pool keeps a free copy in its place.
 	public void DischargeChest()
 	{
 		gameObject.SetActive(false);
+		ChestBehaviour[] chests = SingletonBehaviour<ChestManager>.instance.chests;
+		chests[System.Array.IndexOf(chests, this)] = ((GameObject)Instantiate(gameObject)).GetComponent<ChestBehaviour>();
+		Destroy(gameObject);
 	}
 }

@@ -46,6 +46,7 @@ public class ResizeOnEnable : MonoBehaviour {
                 return;
             }
         }
+        waitForInitDependencies = false;
         
         time = 0;
 

@@ -18,7 +18,12 @@ public class ShopButton : MenuButton
 
 	void Start()
 	{
-		SingletonBehaviour<ShopController>.instance.shopButtons.Add(this);
+		ShopController shop = SingletonBehaviour<ShopController>.instance;
+		shop.shopButtons.Add(this);
+		// Opened after the store's answer: the price is known already.
+		GoogleSkuInfo info = shop.skusArray.Find(i => i.productId == shopItem.remoteName);
+		if (info != null)
+			ChangePrice(info.price);
 	}
 
 	public void ChangePrice(string price)

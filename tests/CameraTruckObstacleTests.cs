@@ -90,6 +90,11 @@ public class CameraTests : GameTest
 		Assert.Equal(0.8f * 0.8f / 2 + 0.105f, tint.r, 4);
 		Assert.InRange(tint.b, 0.25f, 0.275f);
 		Assert.True(smoke.activeSelf);
+
+		PlayerManager.instance.carMovement.EndTurbo();
+		World.Run(10);
+		Assert.Equal(0f, PlayerManager.instance.carMovement.getTurboBonusMultiply());
+		Assert.Equal(0f, fx.damageScreen.GetComponent<Renderer>().material.GetColor("_TintColor").b, 4);
 	}
 }
 
@@ -265,17 +270,17 @@ public class ObstacleTests : GameTest
 	}
 
 	[Fact]
-	public void PassedRoadPartGivesItsEmptyNodeAFreedChest()
+	public void NodeWhoseChestWasHitTakesOneAgainWhenItsPartMovesAhead()
 	{
 		scene.Load();
 		World.Frame();
-		ChestBehaviour crane = scene.chests[0];
-		Assert.Equal(new Vector3(-1.25f, 3, 40), crane.transform.position);
+		Transform node = WorldManager.instance.parts[0].obstaclesGenerationNodes[0].transform;
+		Assert.Equal(new Vector3(-1.25f, 3, 40), scene.chests[0].transform.position);
 		Assert.Equal(new Vector3(1.25f, 0, 80), scene.chests[1].transform.position);
-		crane.DischargeChest();
+		World.SendMessage(SingletonBehaviour<PlayerManager>.instance.player, "OnCollisionEnter", new Collision(scene.chests[0].gameObject));
 		World.Run(10); // the player passes all three parts
-		Assert.True(crane.gameObject.activeSelf);
-		Assert.Equal(new Vector3(-1.25f, 3, 540), crane.transform.position);
+		Assert.True(node.GetChild(0).gameObject.activeSelf);
+		Assert.Equal(node.position + Vector3.up * 3, node.GetChild(0).position);
 		// a kept chest travels with its road part
 		Assert.Equal(GameObject.Find("Road0").transform.position.z + 80, scene.chests[1].transform.position.z);
 	}
@@ -288,10 +293,11 @@ public class ObstacleTests : GameTest
 		// three road parts, two chests of each type: the last part got none
 		Assert.Null(ChestManager.instance.GetFree(ChestType.damage_crane));
 		scene.chests[3].DischargeChest();
+		ChestBehaviour freed = ChestManager.instance.chests[3];
 		WorldManager.instance.parts[0].SetUp();
-		Assert.False(scene.chests[3].gameObject.activeSelf);
+		Assert.False(freed.gameObject.activeSelf);
 		WorldManager.instance.parts[2].SetUp();
-		Assert.Equal(new Vector3(1.25f, 0, 280), scene.chests[3].transform.position);
+		Assert.Equal(new Vector3(1.25f, 0, 280), freed.transform.position);
 		Assert.Equal(new Vector3(-1.25f, 3, 140), scene.chests[2].transform.position);
 	}
 }

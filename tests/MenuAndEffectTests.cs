@@ -200,6 +200,7 @@ public class MenuScreensTests : GameTest
 	{
 		Time.timeScale = 0;
 		GameObject window = Hidden("Window");
+		window.AddComponent<MakeButtonMesh>();
 		window.AddComponent<ResizeOnEnable>().type = OnEnableChangeType.STRONG_POP_UP;
 		window.SetActive(true);
 		World.Run(0.1f);

@@ -16,10 +16,16 @@ public class ShopTests : GameTest
 		Make<SWRVE_EventsManager>();
 		Make<SWRVE_Currencies>();
 		Make<_Menu_LeveL_EventDispatcher>().totalScore = Make<TextMesh>();
-		button = Make<ShopButton>();
+		button = Button("c1_gold_safe");
+	}
+
+	static ShopButton Button(string product)
+	{
+		ShopButton button = Make<ShopButton>();
 		button.gameObject.AddComponent<BoxCollider>();
 		button.priceText = button.gameObject.AddComponent<TextMesh>();
-		button.shopItem.remoteName = "c1_gold_safe";
+		button.shopItem.remoteName = product;
+		return button;
 	}
 
 	static ShopController Shop()
@@ -43,6 +49,16 @@ public class ShopTests : GameTest
 		Assert.True(GameSettings.IsPaidUser);
 		Assert.Equal(new[] { "store.dont_buy_for", "store.buy_combo_pack", "store.complete_purchase" }, SentEvents());
 		Assert.Equal("YOUR_MAT_EVENT_ID c1_gold_safe 9.99 USD", MATBinding.measured.Single());
+	}
+
+	[Fact]
+	public void ButtonOpenedAfterTheStoresAnswerShowsItsPrice()
+	{
+		GoogleIAB.AddSkuDetails(new GoogleSkuInfo(new Dictionary<string, object> { { "productId", "c1_hp_1" }, { "price", "2,39 EUR" }, { "price_amount_micros", "2390000" } }));
+		Shop();
+		ShopButton late = Button("c1_hp_1");
+		World.Frame();
+		Assert.Equal("2,39 EUR", late.priceText.text);
 	}
 
 	[Fact]
@@ -182,7 +198,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void ArrowsStepTheListAndCameraChangerDoesNothing()
+	public void ArrowsStepTheListAndCameraChangerMovesToItsMenu()
 	{
 		StoreList list = Make<StoreList>();
 		list.entries = new[] { new GameObject("A"), new GameObject("B"), new GameObject("C") };
@@ -199,9 +215,11 @@ public class StoreTests : GameTest
 
 		CameraChangerAndHide changer = Button<CameraChangerAndHide>();
 		changer.toHide = Make<Buy>();
+		changer.CameraIndex = 5;
 		World.Touch(changer.gameObject);
-		Assert.True(changer.toHide.gameObject.activeSelf);
-		Assert.Equal(0, CurrentMenu);
+		Assert.False(changer.toHide.gameObject.activeSelf);
+		Assert.Equal(5, CurrentMenu);
+		Assert.Equal(5f, menu.view.position.y);
 	}
 }
 
