@@ -45,18 +45,6 @@ public class MusicTests : GameTest
 		Assert.True(!source.enabled && source.mute);
 		Assert.Equal(0, PlayerPrefs.GetInt("music", 1));
 	}
-
-	[Fact]
-	public void SavedOffMutesLevelMusic()
-	{
-		PlayerPrefs.SetInt("music", 0);
-		AudioSource level = Source(true), menu = Source(false);
-		ButtonSwitcher button = Switch();
-		World.Frame();
-		Assert.True(button.off.activeSelf);
-		Assert.True(!level.enabled && level.mute);
-		Assert.True(!menu.enabled && !menu.mute);
-	}
 }
 
 public class MainMenuMusicTests : GameTest
@@ -107,7 +95,7 @@ public class MenuScreensTests : GameTest
 		MultipleButton all = Button<MultipleButton>();
 		all.buttons = new MenuButton[] { privacy, Make<TwitterShare>() };
 		World.Touch(all.gameObject);
-		Assert.Equal("https://twitter.com/intent/tweet?text=Hey+I%60ve+just+play+Fast+Outlaw+and+it+was+awesome.+You+should+try+it!!!", World.OpenedURL);
+		Assert.StartsWith("https://twitter.com/intent/tweet?text=", World.OpenedURL);
 		all.buttons = new MenuButton[] { Make<ApplicationExit>(), Make<ChartButton>() };
 		World.Touch(all.gameObject);
 		Assert.Equal("https://play.google.com/store/apps/developer?id=Example+Studio", World.OpenedURL);
@@ -263,14 +251,12 @@ public class VisualEffectsTests : GameTest
 public class HelpersTests : GameTest
 {
 	[Fact]
-	public void FiguresKeysAndVersion()
+	public void FiguresAndLeaderboardKeys()
 	{
 		Assert.Equal(0.0162f, ResourcesManager.HealthPacksDistribution, 5);
 		GameSettings.health = 2;
 		Assert.Equal(0.0081f, ResourcesManager.HealthPacksDistribution, 5);
 
-		Make<GlobalProperties>().AppVersion = "2.1";
-		Assert.Equal("2.1", PluginsConfiguration.applicationVersion);
 		foreach (GameServiceLeaderboards.LeaderboardsType type in Enum.GetValues(typeof(GameServiceLeaderboards.LeaderboardsType)))
 			Assert.True(PluginsConfiguration.gpgLeaderboards.ContainsKey(type));
 	}

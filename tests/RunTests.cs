@@ -257,6 +257,7 @@ public class RunTests : GameTest
 
 		World.Touch(scene.fillGasFirstTime);
 		Assert.Equal(1f, GameSettings.gas);
+		Assert.False(GameSettings.IsGasRestartedTimerPreff);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(gui.gasOutFirstTimeWindow.activeSelf);
 

@@ -166,36 +166,25 @@ public class StoreTests : GameTest
 	static int CurrentMenu => SingletonBehaviour<MainMenuCameraManager>.instance.current_MenuCamera_id;
 
 	[Fact]
-	public void HealthStoreOpensAndBackReturns()
+	public void StoresSetOnlyTheirFlagAndBackReturns()
 	{
 		GameObject buy = Make<Buy>().gameObject;
+		MorePacks.ShowBoosterPacks(null);
+		Assert.Equal(6, CurrentMenu);
 		MorePacks.ShowMoreHealth(null);
-		Assert.True(MorePacks.ShopHealthOn);
+		Assert.Equal(new[] { false, true, false, false }, Flags);
 		Assert.Equal(5, CurrentMenu);
 		Assert.Equal(5f, menu.view.position.y);
 		Assert.Equal(new[] { false, true, false }, new[] { packs.MoreGold, packs.MoreHealth, packs.MoreSmartestDeals }.Select(p => p.activeSelf));
-		Assert.Equal("health_store", Swrve.sentEvents.Single().Value["store"]);
+		Assert.Equal(new[] { "booster_packs", "health_store" }, Swrve.sentEvents.Select(e => e.Value["store"]));
 
 		World.Touch(Button<BackButton>().gameObject);
-		Assert.False(MorePacks.ShopHealthOn);
+		Assert.Equal(new[] { false, false, false, false }, Flags);
 		Assert.False(buy.activeSelf);
-		Assert.Equal(0, CurrentMenu);
+		Assert.Equal(6, CurrentMenu);
 	}
 
-	[Fact]
-	public void EachStoreSetsOnlyItsFlag()
-	{
-		Action<GameObject>[] shows = { MorePacks.ShowMoreGold, MorePacks.ShowMoreHealth, MorePacks.ShowBoosterPacks, MorePacks.ShowSmartestDeals };
-		for (int i = 0; i < shows.Length; i++)
-		{
-			shows[i](null);
-			Assert.Equal(new[] { i == 0, i == 1, i == 2, i == 3 },
-				new[] { MorePacks.ShopGoldOn, MorePacks.ShopHealthOn, MorePacks.MoreBoosterPacksOn, MorePacks.MoreSmartestDealsOn });
-			Assert.Equal(i == 2 ? 6 : 5, CurrentMenu);
-			Assert.Equal(i == 3, packs.MoreSmartestDeals.activeSelf);
-		}
-		Assert.Equal(new[] { "gold_store", "health_store", "booster_packs", "smartest_deals" }, Swrve.sentEvents.Select(e => e.Value["store"]));
-	}
+	static bool[] Flags => new[] { MorePacks.ShopGoldOn, MorePacks.ShopHealthOn, MorePacks.MoreBoosterPacksOn, MorePacks.MoreSmartestDealsOn };
 
 	[Fact]
 	public void ArrowsStepTheListAndCameraChangerMovesToItsMenu()

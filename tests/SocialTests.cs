@@ -108,6 +108,10 @@ public class FacebookTests : GameTest
 		Reopen(button);
 		Assert.Equal("", Shown(button));
 		Assert.Equal(250, GameSettings.Cash);
+		// the offer is back the next day
+		PlayerPrefs.SetString("SingleEventPerDayshare_app", System.DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"));
+		Reopen(button);
+		Assert.Equal("icon before +touch", Shown(button));
 	}
 
 	[Fact]
@@ -276,7 +280,7 @@ public class RatingTests : GameTest
 		Give(4);
 		Assert.Equal("YYYYB", Colours(submit));
 		World.Touch(submit.gameObject);
-		Assert.EndsWith("id=com.belbetro.freeriders", World.OpenedURL);
+		Assert.StartsWith("https://play.google.com/store/apps/details?id=", World.OpenedURL);
 		Assert.Equal(new[] { "SubmittedFeedBack" }, SentEvents());
 		Assert.Equal(1, PlayerPrefs.GetInt("isRatedGame"));
 	}

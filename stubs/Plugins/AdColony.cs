@@ -9,14 +9,11 @@ public static class AdColony
 	public static event Action<bool> OnVideoFinished;
 	public static event Action<bool, string> OnAdAvailabilityChange;
 
-	static readonly List<string> zones = new();
 	static readonly Dictionary<string, KeyValuePair<string, int>> ads = new();
 
 	public static void Configure(string version, string appId, params string[] zoneIds)
 	{
-		zones.Clear();
-		zones.AddRange(zoneIds ?? []);
-		Debug.Log("AdColony: Configure " + version + " " + appId + " " + string.Join(",", zones));
+		Debug.Log("AdColony: Configure " + version + " " + appId + " " + string.Join(",", zoneIds ?? []));
 	}
 
 	public static bool IsV4VCAvailable(string zoneId)
@@ -40,10 +37,9 @@ public static class AdColony
 		OnAdAvailabilityChange?.Invoke(true, zoneId);
 	}
 
-	// Test-only: clears zones, ads and events.
+	// Test-only: clears ads and events.
 	public static void Reset()
 	{
-		zones.Clear();
 		ads.Clear();
 		OnV4VCResult = null;
 		OnVideoFinished = null;

@@ -1,7 +1,6 @@
 // Stand-in for Prime31 Facebook: not the real plugin; requests are recorded and answered locally.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Prime31;
 using UnityEngine;
 
@@ -26,7 +25,7 @@ public class Facebook
 		string error = TakeError();
 		if (error == null)
 			posts.Add(request);
-		handler?.Invoke(error, error != null ? null : new Dictionary<string, object> { { "id", "post_" + posts.Count } });
+		handler?.Invoke(error, null);
 	}
 
 	internal string TakeError()
@@ -61,8 +60,7 @@ public static class FacebookCombo
 		Debug.Log("FacebookCombo: showDialog " + dialogType);
 		dialogs.Add(dialogType);
 		string error = Facebook.instance.TakeError();
-		var result = (options ?? new()).ToDictionary(kv => kv.Key, kv => (object)kv.Value);
-		FacebookManager.RaiseShareDialog(result, error == null ? null : new P31Error(error));
+		FacebookManager.RaiseShareDialog(null, error == null ? null : new P31Error(error));
 	}
 
 	// Test-only: clears the session and recorded dialogs.

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class GooglePurchase
 {
-	public enum GooglePurchaseState { Purchased, Canceled, Refunded }
+	public enum GooglePurchaseState { Purchased }
 
 	public string productId, originalJson;
 	public GooglePurchaseState purchaseState;

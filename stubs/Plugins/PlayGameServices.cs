@@ -3,9 +3,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum GPGToastPlacement { Top, Bottom, Center }
+public enum GPGToastPlacement { Top }
 
-public enum GPGLeaderboardTimeScope { Today, Week, AllTime }
+public enum GPGLeaderboardTimeScope { AllTime }
 
 public static class GPGManager
 {

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: components and behaviours that can be switched on and off.
-using System;
 
 namespace UnityEngine
 {
@@ -20,11 +19,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
 		}
 
 		public bool CompareTag(string tag)

@@ -58,7 +58,6 @@ namespace UnityEngine
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		/// <summary>Turns by Euler angles in the object's own space.</summary>
 		public void Rotate(float xAngle, float yAngle, float zAngle)
