@@ -70,7 +70,7 @@ public class AdColonyListener : SingletonBehaviour<AdColonyListener>, IWakeUp
 
 	public void NitroPackListener(bool success, int amount)
 	{
-		success = true;
+		success = CheckSucces(success, amount);
 		Listener(success, delegate
 		{
 			bool flag = SingletonBehaviour<PlayerManager>.instance;

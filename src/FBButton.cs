@@ -161,7 +161,7 @@ public class FBButton : MenuButtonSWRVE {
 	void OnDisabled()
 	{
 		icon.SetStatus(FaceBookIconBehaviourType.HIDE);
-		OnOff(OnDisabledStuff,false);
+		OnOff(OnDisabledStuff,true);
 		OnOff(BeforeClickStuff,false);
 		OnOff(OnLoadingStuff,false);
 		OnOff(OnFaildStuff,false);
@@ -234,6 +234,11 @@ public class FBButton : MenuButtonSWRVE {
 		OnLoading();
 		processing = true;
 		Assignment(true);
+	}
+	
+	void OnDestroy()
+	{
+		Assignment(false);
 	}
 	
 	/// <summary>

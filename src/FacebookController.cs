@@ -84,13 +84,13 @@ public class FacebookController : SingletonBehaviour<FacebookController>
         
         
         // The stored record is scaled by 2.5 for display, then rounded. For example, a record of
-        // 40 gives 2.5 * 40 + 0.5 = 100.5, which rounds to 100 km. In miles the scaled value is
-        // multiplied by 0.6213712 first, so 100 becomes about 62.6 and rounds to 63.
+        // 40 gives 2.5 * 40 = 100 km. In miles the scaled value is multiplied by 0.6213712 first,
+        // so 100 becomes about 62.1 and rounds to 62.
         if(GameSettings.IsKM)
         {
             Facebook.instance.postMessageWithLink(content + "\nTry to beat me! " +
                 GameSettings.KMstring + "\nMy record is: " +
-                Mathf.Round(2.5f * GameSettings.speedRecord + 0.5f) + " " +
+                Mathf.Round(2.5f * GameSettings.speedRecord) + " " +
                 GameSettings.KMstring, FaceBookPageAdress,
                 "Fast Outlaw",ShareNewScoreCallback);
         }
@@ -99,7 +99,7 @@ public class FacebookController : SingletonBehaviour<FacebookController>
             
             Facebook.instance.postMessageWithLink(content + "\nTry to beat me!  " +
                 GameSettings.MILstring + "\nMy record is: " +
-                Mathf.Round((2.5f * GameSettings.speedRecord)*0.6213712f + 0.5f) + " " +
+                Mathf.Round((2.5f * GameSettings.speedRecord)*0.6213712f) + " " +
                 GameSettings.MILstring, FaceBookPageAdress,
                 "Fast Outlaw",ShareNewScoreCallback);
         }
@@ -138,7 +138,7 @@ public class FacebookController : SingletonBehaviour<FacebookController>
         {
             Facebook.instance.postMessageWithLink(content + "\nTry to beat my new record! " +
                 "\nMy record is: " +
-                Mathf.Round(2.5f * GameSettings.speedRecord + 0.5f) + " " +
+                Mathf.Round(2.5f * GameSettings.speedRecord) + " " +
                 GameSettings.KMstring, FaceBookPageAdress,
                 "Fast Outlaw",ShareNewRecordScoreCallback);
         }
@@ -147,7 +147,7 @@ public class FacebookController : SingletonBehaviour<FacebookController>
             
             Facebook.instance.postMessageWithLink(content + "\nTry to beat my new rocord! " +
                 "\nMy record is: " +
-                Mathf.Round((2.5f * GameSettings.speedRecord)*0.6213712f + 0.5f) + " " +
+                Mathf.Round((2.5f * GameSettings.speedRecord)*0.6213712f) + " " +
                 GameSettings.MILstring, FaceBookPageAdress,
                 "Fast Outlaw",ShareNewRecordScoreCallback);
         }
@@ -250,12 +250,13 @@ public class FacebookController : SingletonBehaviour<FacebookController>
 
         string path = Application.persistentDataPath + "/" + screenshotFilename;
 
-        // If the screenshot file is missing, nothing is posted and processing stays true, because
-        // ShareImageCallback is never called.
+        // If the screenshot file is missing, nothing is posted and processing ends at once.
         if (System.IO.File.Exists(path)) {
             byte[] imageData = System.IO.File.ReadAllBytes(path);
             Facebook.instance.postImage(imageData, "This is my car in Fast Outlaw game. www.game-page.example", ShareImageCallback);
         }
+        else
+            this.processing = false;
     }
     
     void ShareImageCallback(string error, object image) {

@@ -478,8 +478,8 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
         allerter.GetComponent<Allerts>().ClearAll();
 
 
-        // Waits each frame until Respawn is called. If the player quits meanwhile, Save runs on
-        // every frame while this loop continues.
+        // Waits each frame until Respawn is called. If the player quits meanwhile, Save runs once
+        // and the wait ends.
         while (!_respawn)
         {
             carMovement.steerBlock = true;
@@ -487,6 +487,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
             if (exit)
             {
                 Save();
+                yield break;
             }
         }
 

@@ -15,7 +15,7 @@ public class submitRatings : MenuButtonSWRVE
     void Awake()
     {
         Instance = this;
-        PlayerPrefs.SetInt("isRatedGame", 0);
+        PlayerPrefs.SetInt("isRatedGame", PlayerPrefs.GetInt("isRatedGame", 0));
     }
 
     public override void OnTouch()

@@ -111,6 +111,13 @@ public class AdTests : GameTest
 		WatchVideo.dataTime = DateTime.Now.AddMinutes(1);
 		ads.OnV4VCResult(false, "Shield Item", 0);
 		Assert.Equal((1, 8), (GameSettings.shield, GameSettings.videosAnnuled));
+
+		// a failed nitro video gives no nitro
+		WatchVideo.dataTime = DateTime.Now;
+		PlayerManager player = SingletonBehaviour<PlayerManager>.instance;
+		float nitro = player.Nitro.getNitro();
+		ads.OnV4VCResult(false, "Nitro Pack", 0);
+		Assert.Equal(nitro, player.Nitro.getNitro());
 	}
 
 	[Fact]

@@ -299,5 +299,8 @@ public class ObstacleTests : GameTest
 		WorldManager.instance.parts[2].SetUp();
 		Assert.Equal(new Vector3(1.25f, 0, 280), freed.transform.position);
 		Assert.Equal(new Vector3(-1.25f, 3, 140), scene.chests[2].transform.position);
+		// a part's first read of its id gives the id that later reads give
+		int id = WorldManager.instance.parts[1].id;
+		Assert.Equal((id, id + 1), (WorldManager.instance.parts[1].id, WorldManager.instance.parts[2].id));
 	}
 }

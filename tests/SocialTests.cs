@@ -137,7 +137,7 @@ public class FacebookTests : GameTest
 
 		GameSettings.IsKM = false;
 		World.Touch(Button(Share.shareNewScore));
-		Assert.Contains("My record is: 63 mph", Facebook.instance.posts[1]);
+		Assert.Contains("My record is: 62 mph", Facebook.instance.posts[1]);
 		Assert.Equal(700, GameSettings.Cash);
 	}
 }
