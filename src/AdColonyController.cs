@@ -21,9 +21,9 @@ public class AdColonyController : SingletonBehaviour<AdColonyController>
 
 	private static void ensureInstance()
 	{
-		if (instance == (UnityEngine.Object) null) {
+		if (instance == null) {
 			instance = UnityEngine.Object.FindObjectOfType(typeof(AdColonyController)) as AdColonyController;
-			if (instance == (UnityEngine.Object) null) {
+			if (instance == null) {
 				instance = new GameObject("AdColonyController").AddComponent<AdColonyController>();
 			}
 		}

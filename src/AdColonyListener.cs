@@ -27,8 +27,7 @@ public class AdColonyListener : SingletonBehaviour<AdColonyListener>, IWakeUp
 	/// </summary>
 	private void Listener(bool success, Action action)
 	{
-		bool flag = success;
-		if (flag)
+		if (success)
 		{
 			action();
 		}
@@ -45,8 +44,7 @@ public class AdColonyListener : SingletonBehaviour<AdColonyListener>, IWakeUp
 			SingletonBehaviour<GuiManager>.instance.OpenWindow(SingletonBehaviour<GuiManager>.instance.onHealthEarnedWindow, SingletonBehaviour<GuiManager>.instance.previousWindow);
 		});
 		// The failure window opens only outside the main menu.
-		bool flag = !success && !LevelsManager.IsInMainMenu;
-		if (flag)
+		if (!success && !LevelsManager.IsInMainMenu)
 		{
 			Debug.Log("FAILURE");
 			SingletonBehaviour<GuiManager>.instance.FilureWindow();
@@ -60,8 +58,7 @@ public class AdColonyListener : SingletonBehaviour<AdColonyListener>, IWakeUp
 		{
 			GameSettings.shield++;
 		});
-		bool flag = !success && !LevelsManager.IsInMainMenu;
-		if (flag)
+		if (!success && !LevelsManager.IsInMainMenu)
 		{
 			Debug.Log("FAILURE");
 			SingletonBehaviour<GuiManager>.instance.FilureWindow();
@@ -73,8 +70,7 @@ public class AdColonyListener : SingletonBehaviour<AdColonyListener>, IWakeUp
 		success = CheckSucces(success, amount);
 		Listener(success, delegate
 		{
-			bool flag = SingletonBehaviour<PlayerManager>.instance;
-			if (flag)
+			if (SingletonBehaviour<PlayerManager>.instance)
 			{
 				SingletonBehaviour<PlayerManager>.instance.Nitro.addNitro(1000000);
 			}
@@ -83,8 +79,7 @@ public class AdColonyListener : SingletonBehaviour<AdColonyListener>, IWakeUp
 				GameSettings.nitro += 100000;
 			}
 		});
-		bool flag2 = !success && !LevelsManager.IsInMainMenu;
-		if (flag2)
+		if (!success && !LevelsManager.IsInMainMenu)
 		{
 			Debug.Log("FAILURE");
 			SingletonBehaviour<GuiManager>.instance.FilureWindow();
@@ -98,8 +93,7 @@ public class AdColonyListener : SingletonBehaviour<AdColonyListener>, IWakeUp
 		{
 			GameSettings.SetOneFreeGas();
 		});
-		bool flag = !success && !LevelsManager.IsInMainMenu;
-		if (flag)
+		if (!success && !LevelsManager.IsInMainMenu)
 		{
 			Debug.Log("FAILURE");
 			SingletonBehaviour<GuiManager>.instance.FilureWindow();
@@ -116,13 +110,11 @@ public class AdColonyListener : SingletonBehaviour<AdColonyListener>, IWakeUp
 		});
 		// CashFailure reaches the dispatcher even in the main menu. Only the window depends on
 		// gameplay.
-		bool flag = !success;
-		if (flag)
+		if (!success)
 		{
 			GameSettings.videosAnnuled += 8;
 			SingletonBehaviour<_Menu_LeveL_EventDispatcher>.instance.CashFailure();
-			bool flag2 = !LevelsManager.IsInMainMenu;
-			if (flag2)
+			if (!LevelsManager.IsInMainMenu)
 			{
 				Debug.Log("FAILURE");
 				SingletonBehaviour<GuiManager>.instance.FilureWindow();
@@ -136,8 +128,7 @@ public class AdColonyListener : SingletonBehaviour<AdColonyListener>, IWakeUp
 		SingletonBehaviour<GuiManager>.instance.OpenWindow(SingletonBehaviour<GuiManager>.instance.earnVideoFailure, null);
 		// With both debug flags set, a missing video still grants health and free fuel after the
 		// failure window has opened.
-		bool flag = SingletonBehaviour<DebugManager>.instance.adColony_debug && SingletonBehaviour<DebugManager>.instance.adColonyAdsState;
-		if (flag)
+		if (SingletonBehaviour<DebugManager>.instance.adColony_debug && SingletonBehaviour<DebugManager>.instance.adColonyAdsState)
 		{
 			HealthPackListener(true, 1);
 			FuelUpListener(true, 1);
@@ -146,8 +137,7 @@ public class AdColonyListener : SingletonBehaviour<AdColonyListener>, IWakeUp
 		else
 		{
 			SingletonBehaviour<_Menu_LeveL_EventDispatcher>.instance.CashFailure();
-			bool flag2 = !LevelsManager.IsInMainMenu;
-			if (flag2)
+			if (!LevelsManager.IsInMainMenu)
 			{
 				SingletonBehaviour<GuiManager>.instance.FilureWindow();
 			}
@@ -182,16 +172,15 @@ public class AdColonyListener : SingletonBehaviour<AdColonyListener>, IWakeUp
 	/// </summary>
 	private static bool CheckSucces(bool success, int amount)
 	{
-		bool flag = SingletonBehaviour<DebugManager>.instance.adColony_debug;
 		bool result;
-		if (flag)
+		if (SingletonBehaviour<DebugManager>.instance.adColony_debug)
 		{
 			result = SingletonBehaviour<DebugManager>.instance.adColonyAdsState;
 		}
 		else
 		{
-			bool flag2 = (WatchVideo.dataTime - DateTime.Now).TotalSeconds > 2.0;
-			result = (flag2 || success || amount > 0);
+			bool videoPending = (WatchVideo.dataTime - DateTime.Now).TotalSeconds > 2.0;
+			result = (videoPending || success || amount > 0);
 		}
 		return result;
 	}

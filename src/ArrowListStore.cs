@@ -18,8 +18,7 @@ public class ArrowListStore : MenuButton
 		// nothing.
 		for (int i = 0; i < this.step; i++)
 		{
-			bool flag = this.up;
-			if (flag)
+			if (this.up)
 			{
 				this.storeList.Previous();
 			}

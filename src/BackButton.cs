@@ -19,13 +19,11 @@ public class BackButton : MenuButtonSWRVE
 	private void OnEnable()
 	{
 		// Registration is skipped when no GuiManager instance exists.
-		bool flag = SingletonBehaviour<GuiManager>.instance;
-		if (flag)
+		if (SingletonBehaviour<GuiManager>.instance)
 		{
 			SingletonBehaviour<GuiManager>.instance.SetupBackButton(this);
 		}
-		bool flag2 = this.isExitFromGame;
-		if (flag2)
+		if (this.isExitFromGame)
 		{
 			this.btnText.text = "Exit";
 		}
@@ -36,35 +34,28 @@ public class BackButton : MenuButtonSWRVE
 		base.OnTouch();
 		// Clears every MorePacks shop flag before navigating, so no shop stays marked open after
 		// going back.
-		bool flag = SingletonBehaviour<MorePacks>.instance;
-		if (flag)
+		if (SingletonBehaviour<MorePacks>.instance)
 		{
-			bool shopGoldOn = MorePacks.ShopGoldOn;
-			if (shopGoldOn)
+			if (MorePacks.ShopGoldOn)
 			{
 				MorePacks.ShopGoldOn = false;
 			}
-			bool shopHealthOn = MorePacks.ShopHealthOn;
-			if (shopHealthOn)
+			if (MorePacks.ShopHealthOn)
 			{
 				MorePacks.ShopHealthOn = false;
 			}
-			bool moreSmartestDealsOn = MorePacks.MoreSmartestDealsOn;
-			if (moreSmartestDealsOn)
+			if (MorePacks.MoreSmartestDealsOn)
 			{
 				MorePacks.MoreSmartestDealsOn = false;
 			}
-			bool moreBoosterPacksOn = MorePacks.MoreBoosterPacksOn;
-			if (moreBoosterPacksOn)
+			if (MorePacks.MoreBoosterPacksOn)
 			{
 				MorePacks.MoreBoosterPacksOn = false;
 			}
 		}
-		bool isInMainMenu = LevelsManager.IsInMainMenu;
-		if (isInMainMenu)
+		if (LevelsManager.IsInMainMenu)
 		{
-			bool flag2 = Buy.Hide != null;
-			if (flag2)
+			if (Buy.Hide != null)
 			{
 				Buy.Hide();
 			}
@@ -74,15 +65,13 @@ public class BackButton : MenuButtonSWRVE
 		{
 			// In gameplay, the order is: backToGame, then exit to the main menu, then continue if
 			// alive, and otherwise backMenu.
-			bool flag3 = this.backToGame;
-			if (flag3)
+			if (this.backToGame)
 			{
 				SingletonBehaviour<GuiManager>.instance.ContinueGameplay();
 			}
 			else
 			{
-				bool flag4 = this.isExitFromGame;
-				if (flag4)
+				if (this.isExitFromGame)
 				{
 					Application.LoadLevel(LevelsManager.MainMenuName);
 				}
@@ -90,8 +79,7 @@ public class BackButton : MenuButtonSWRVE
 				{
 					// IsAlive is read without a null check, so backToGameIfAlive needs a
 					// PlayerManager instance.
-					bool flag5 = this.backToGameIfAlive && SingletonBehaviour<PlayerManager>.instance.IsAlive;
-					if (flag5)
+					if (this.backToGameIfAlive && SingletonBehaviour<PlayerManager>.instance.IsAlive)
 					{
 						SingletonBehaviour<GuiManager>.instance.ContinueGameplay();
 					}

@@ -10,14 +10,12 @@ public class ButtonsControl : MenuButton
 	{
 		// Each button's Start resets the shared static inversion to false.
 		ButtonsControl.inverseControl = false;
-		bool flag = GameSettings.swipe == 1;
-		if (flag)
+		if (GameSettings.swipe == 1)
 		{
 			base.gameObject.SetActive(false);
 		}
 		// The KILL_ON_DEBUG button is destroyed unless debug_mode is on.
-		bool flag2 = this._controlButtonType == ButtonControlType.KILL_ON_DEBUG && !SingletonBehaviour<DebugManager>.instance.debug_mode;
-		if (flag2)
+		if (this._controlButtonType == ButtonControlType.KILL_ON_DEBUG && !SingletonBehaviour<DebugManager>.instance.debug_mode)
 		{
 			Object.Destroy(base.gameObject);
 		}
@@ -28,8 +26,7 @@ public class ButtonsControl : MenuButton
 		switch (this._controlButtonType)
 		{
 		case ButtonControlType.LEFT:
-			bool flag = !ButtonsControl.inverseControl;
-			if (flag)
+			if (!ButtonsControl.inverseControl)
 			{
 				ControllerManager.instance.Left();
 			}
@@ -39,8 +36,7 @@ public class ButtonsControl : MenuButton
 			}
 			break;
 		case ButtonControlType.RIGHT:
-			bool flag2 = !ButtonsControl.inverseControl;
-			if (flag2)
+			if (!ButtonsControl.inverseControl)
 			{
 				ControllerManager.instance.Right();
 			}
@@ -65,15 +61,13 @@ public class ButtonsControl : MenuButton
 	{
 		// While turbo is locked, boost sends Down instead of Up. Empty nitro opens NitroOut unless
 		// the player is killed.
-		bool turboLocked = SingletonBehaviour<PlayerManager>.instance.carMovement.turboLocked;
-		if (turboLocked)
+		if (SingletonBehaviour<PlayerManager>.instance.carMovement.turboLocked)
 		{
 			ControllerManager.instance.Down();
 		}
 		else
 		{
-			bool isEmpty = SingletonBehaviour<PlayerManager>.instance.Nitro.isEmpty;
-			if (isEmpty)
+			if (SingletonBehaviour<PlayerManager>.instance.Nitro.isEmpty)
 			{
 				this.OnEmptyNitro();
 			}
@@ -86,8 +80,7 @@ public class ButtonsControl : MenuButton
 
 	private void OnEmptyNitro()
 	{
-		bool flag = !SingletonBehaviour<PlayerManager>.instance.killed;
-		if (flag)
+		if (!SingletonBehaviour<PlayerManager>.instance.killed)
 		{
 			SingletonBehaviour<GuiManager>.instance.NitroOut();
 		}
@@ -95,16 +88,13 @@ public class ButtonsControl : MenuButton
 
 	private void Health()
 	{
-		bool flag = !SingletonBehaviour<PlayerManager>.instance.killed;
-		if (flag)
+		if (!SingletonBehaviour<PlayerManager>.instance.killed)
 		{
 			// With no packs, the game fast-pauses and opens the pack window. With packs, one is
 			// spent only if damage is above 0.001.
-			bool flag2 = GameSettings.health >= 1;
-			if (flag2)
+			if (GameSettings.health >= 1)
 			{
-				bool flag3 = SingletonBehaviour<PlayerManager>.instance.damage > 0.001f;
-				if (flag3)
+				if (SingletonBehaviour<PlayerManager>.instance.damage > 0.001f)
 				{
 					GameSettings.health--;
 					// Damage goes negative, scaled by resistance. For example, resistance 1.5

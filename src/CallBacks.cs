@@ -13,12 +13,10 @@ public class CallBacks : MonoBehaviour
 	/// </summary>
 	private static void ensureInstance()
 	{
-		bool flag = CallBacks.instance == null;
-		if (flag)
+		if (CallBacks.instance == null)
 		{
 			CallBacks.instance = (UnityEngine.Object.FindObjectOfType(typeof(CallBacks)) as CallBacks);
-			bool flag2 = CallBacks.instance == null;
-			if (flag2)
+			if (CallBacks.instance == null)
 			{
 				CallBacks.instance = new GameObject("CallBacks").AddComponent<CallBacks>();
 			}
@@ -39,8 +37,7 @@ public class CallBacks : MonoBehaviour
 	{
 		// The else-if chain grants at most one reward per frame. Each flag is reset to "False"
 		// before granting, so one completion pays once.
-		bool flag = PlayerPrefs.GetString("Nitro") == "Completed";
-		if (flag)
+		if (PlayerPrefs.GetString("Nitro") == "Completed")
 		{
 			PlayerPrefs.SetString("Nitro", "False");
 			Debug.Log("CallBack Nitro");
@@ -48,8 +45,7 @@ public class CallBacks : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = PlayerPrefs.GetString("Cash") == "Completed";
-			if (flag2)
+			if (PlayerPrefs.GetString("Cash") == "Completed")
 			{
 				PlayerPrefs.SetString("Cash", "False");
 				Debug.Log("CallBack Cash");
@@ -57,16 +53,14 @@ public class CallBacks : MonoBehaviour
 			}
 			else
 			{
-				bool flag3 = PlayerPrefs.GetString("Health") == "Completed";
-				if (flag3)
+				if (PlayerPrefs.GetString("Health") == "Completed")
 				{
 					PlayerPrefs.SetString("Health", "False");
 					SingletonBehaviour<AdColonyListener>.instance.HealthPackListener(true, 1);
 				}
 				else
 				{
-					bool flag4 = PlayerPrefs.GetString("Fuel Up") == "Completed";
-					if (flag4)
+					if (PlayerPrefs.GetString("Fuel Up") == "Completed")
 					{
 						PlayerPrefs.SetString("Fuel Up", "False");
 						// Fuel and shield also call the controller's ad method before granting.
@@ -75,8 +69,7 @@ public class CallBacks : MonoBehaviour
 					}
 					else
 					{
-						bool flag5 = PlayerPrefs.GetString("Shield Item") == "Completed";
-						if (flag5)
+						if (PlayerPrefs.GetString("Shield Item") == "Completed")
 						{
 							PlayerPrefs.SetString("Shield Item", "False");
 							SingletonBehaviour<AdColonyController>.instance.ShieldItemAd();

@@ -14,7 +14,7 @@ public class CarCenterOfMass : MonoBehaviour {
 		{
 			// The mean of the point positions, taken once in world space; an empty points array
 			// leaves this at zero.
-			centerOfMass += point.position / (float)(points.Length);
+			centerOfMass += point.position / points.Length;
 		}
 
 		// Shifted along forward by centerOffset, then stored in local space as

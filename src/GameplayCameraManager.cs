@@ -83,8 +83,7 @@ public class GameplayCameraManager : MonoBehaviour, IWakeUp
 		this.fovZOffsetModifed = 0f;
 		base.transform.localPosition = Vector3.zero;
 		base.transform.localRotation = Quaternion.identity;
-		bool flag = LevelsManager.currentLevel.scenario == Level.ScenarioType.PursuitRun;
-		if (flag)
+		if (LevelsManager.currentLevel.scenario == Level.ScenarioType.PursuitRun)
 		{
 			this.currentOffset = this.pursuitStartOffset;
 		}
@@ -153,9 +152,9 @@ public class GameplayCameraManager : MonoBehaviour, IWakeUp
 		int i = 0;
 		while (i < times)
 		{
-			this._shake += Mathf.Pow(-1f, (float)i) * shake;
+			this._shake += Mathf.Pow(-1f, i) * shake;
 			yield return new WaitForSeconds(0.02f);
-			this._shake -= Mathf.Pow(-1f, (float)i) * shake;
+			this._shake -= Mathf.Pow(-1f, i) * shake;
 			shake *= dying;
 			i++;
 		}
@@ -165,13 +164,11 @@ public class GameplayCameraManager : MonoBehaviour, IWakeUp
 
 	private void Update()
 	{
-		bool keyDown = Input.GetKeyDown(KeyCode.P);
-		if (keyDown)
+		if (Input.GetKeyDown(KeyCode.P))
 		{
 			Time.timeScale = 0.1f;
 		}
-		bool flag = !this.pause;
-		if (flag)
+		if (!this.pause)
 		{
 			// Slow sine sways on y (±0.25) and z (±0.2) keep the camera drifting even at rest.
 			this.currentOffset.y = Mathf.Lerp(this.currentOffset.y, this.currentActiveOffset.y + Mathf.Sin(Time.time * 0.5f) / 4f, Time.deltaTime);

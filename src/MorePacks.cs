@@ -27,7 +27,7 @@ public class MorePacks : SingletonBehaviour<MorePacks>
 
 	void Awake()
 	{
-		if ((bool)MainMenuControler.instance)
+		if (MainMenuControler.instance)
 		{
             GetIdFromCamera();
 		}
