@@ -47,29 +47,27 @@ public class CameraFX : SingletonBehaviour<CameraFX>, IWakeUp
 	{
 		// The red tint grows with damage squared. For example, damage 0.5 gives 0.125 + 0.105 =
 		// 0.23.
-		float num = Mathf.Pow(SingletonBehaviour<PlayerManager>.instance.damage, 2f) / 2f + 0.105f;
-		float num2 = 0f;
-		bool flag = SingletonBehaviour<PlayerManager>.instance.carMovement.getTurboBonusMultiply() > 0f;
-		if (flag)
+		float damageTint = Mathf.Pow(SingletonBehaviour<PlayerManager>.instance.damage, 2f) / 2f + 0.105f;
+		float turboTint = 0f;
+		if (SingletonBehaviour<PlayerManager>.instance.carMovement.getTurboBonusMultiply() > 0f)
 		{
-			num2 = 0.25f;
+			turboTint = 0.25f;
 		}
 		else
 		{
-			num2 = 0f;
+			turboTint = 0f;
 		}
 		// Turbo tint eases toward 0.25 while a turbo bonus is active, and back to 0 otherwise.
-		this._lerpTurbo = Mathf.Lerp(this._lerpTurbo, num2, Time.deltaTime * 2f);
-		bool flag2 = this.sunset;
-		if (flag2)
+		this._lerpTurbo = Mathf.Lerp(this._lerpTurbo, turboTint, Time.deltaTime * 2f);
+		if (this.sunset)
 		{
-			Color color = new Color(num, 0.25f * num + this._lerpTurbo * 1.4f, this._lerpTurbo * 1.1f, 1f);
+			Color color = new Color(damageTint, 0.25f * damageTint + this._lerpTurbo * 1.4f, this._lerpTurbo * 1.1f, 1f);
 			this.damageScreen.GetComponent<Renderer>().material.SetColor("_TintColor", color);
 		}
 		else
 		{
 			// Without sunset, the red is quartered and small green and blue bases are added.
-			Color color2 = new Color(num / 4f, 0.25f * num + this._lerpTurbo * 1.4f + 0.02f, 0.05f + this._lerpTurbo * 1.1f, 1f);
+			Color color2 = new Color(damageTint / 4f, 0.25f * damageTint + this._lerpTurbo * 1.4f + 0.02f, 0.05f + this._lerpTurbo * 1.1f, 1f);
 			this.damageScreen.GetComponent<Renderer>().material.SetColor("_TintColor", color2);
 		}
 	}

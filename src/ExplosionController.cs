@@ -6,7 +6,7 @@ public class ExplosionController : MonoBehaviour
     public bool Debug_Explode = false; // отладочный флаг - управляет взрывом
 
     private Material _material;
-    private Material __material;
+    private Material _shockWaveMaterial;
 
     public GameObject ShockWave;
 
@@ -17,7 +17,7 @@ public class ExplosionController : MonoBehaviour
     void Awake()
     {
         _material = GetComponent<Renderer>().material;
-        __material = ShockWave.GetComponent<Renderer>().material;
+        _shockWaveMaterial = ShockWave.GetComponent<Renderer>().material;
     }
 
     void Update()
@@ -63,7 +63,7 @@ public class ExplosionController : MonoBehaviour
 
             // The shockwave alpha starts at ExplosionTime / 20, e.g. 0.1 for 2 s, and fades to
             // zero.
-            __material.SetColor("_TintColor", new Color(1.0f, 0.2f, 0.0f, (timer / 20.0f)));
+            _shockWaveMaterial.SetColor("_TintColor", new Color(1.0f, 0.2f, 0.0f, (timer / 20.0f)));
 
             _material.SetVector("_ChannelFactor", new Vector4(r, g, b, 0.0f));
 
