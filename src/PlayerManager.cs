@@ -501,7 +501,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
         var newTrack = 2;
         // Puts the new car in the middle track (x = -3.75 + 2.5 * 2 = 1.25), 2 units up, at the
         // dummy's z position.
-        var newCarPosition = (Vector3.up * 2.0f + Vector3.right * (-3.75f + 2.5f * newTrack) + Vector3.forward * player.transform.position.z);
+        var newCarPosition = (Vector3.up * 2.0f + Vector3.right * CarMovement.TrackToX(newTrack) + Vector3.forward * player.transform.position.z);
         Destroy(player);
         player = Instantiate(carPrefab, newCarPosition, Quaternion.identity) as GameObject;
 
@@ -821,14 +821,14 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
 
     void OnDestroy()
     {
-        bool phistTLL = false;
+        bool firstTimePlayed = false;
         if (PlayerPrefs.GetInt("first time level played" + LevelsManager.currentEndlessLevelId, 1) == 1)
         {
-            phistTLL = true;
+            firstTimePlayed = true;
         }
         PlayerPrefs.SetInt("first time level played" + LevelsManager.currentEndlessLevelId, 0);
         float time = 0;
-        if (phistTLL)
+        if (firstTimePlayed)
         {
             PlayerPrefs.SetFloat("fristTLL" + LevelsManager.currentEndlessLevelId, time = Time.timeSinceLevelLoad);
         }
