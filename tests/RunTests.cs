@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1-4: a run, its controls, damage and the end of a run, out of gas; in the gameplay scene.
+/// A run, its controls, damage and the end of a run, out of gas; in the gameplay scene.
 /// </summary>
 public class RunTests : GameTest
 {
